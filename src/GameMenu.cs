@@ -228,7 +228,7 @@ public class GameMenu : MonoBehaviour
         // 1.5 s.
         if (!SIS.DBManager.isPurchased("no_ads"))
         {
-            AdmobAd.Instance().ShowInterstitialAd();
+            AdMobAd_Listener.GetInstance().ShowInterstitialAd();
         }
     }
 

@@ -1059,7 +1059,7 @@ public class MainMenu : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		
+		GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultReceived;
 	}
 
 	[HideInInspector] public int DefCarNumber;
