@@ -49,7 +49,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         const string FileName = "PlayerPrefs.txt";
-        static Dictionary<string, object> values;
+        internal static Dictionary<string, object> values;
 
         static Dictionary<string, object> Values
         {
