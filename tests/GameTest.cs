@@ -45,9 +45,10 @@ public abstract class GameTest
 
     protected static CarControl Car => GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>();
 
-    /// <summary>Chooses the control mode in the settings, then races the level (1 or 2) until it has loaded.</summary>
+    /// <summary>From the menu, chooses the control mode in the settings, then races the level (1 or 2) until it has loaded.</summary>
     protected void Race(int level = 1, string mode = "JoystickMode")
     {
+        Host.Start();
         Run("click SettingActive true", "set " + mode + " on", "click currentLevel " + (level - 1), "click Race", "frames 80");
     }
 
