@@ -327,8 +327,7 @@ public class LevelTests : GameTest
         Assert.DoesNotContain("interstitial", printed);
 
         SIS.DBManager.purchases.Add("no_ads");
-        Run("click PuasedLevel", "click MenuLevel");
-        printed = Run("frames 80");
+        printed = Run("click PuasedLevel", "click MenuLevel", "frames 80");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Assert.DoesNotContain("interstitial", printed);
     }

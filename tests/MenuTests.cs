@@ -136,19 +136,23 @@ public class MenuTests : GameTest
     [Fact]
     public void GarageBuysACarThatBecomesTheRaceCar()
     {
-        Run("click SetMoney 30000", "click CurrentPanel 2", "click NextCar", "frames 1");
+        Run("click SetMoney 40000", "click CurrentPanel 2", "click NextCar", "frames 1");
         Assert.True(Find("buyButton").activeSelf);
         Assert.False(Find("carNameText").GetComponent<Text>().enabled);
         Assert.Equal("20000", Text("buyPanelCar.Price"));
         Run("click BuyCar", "frames 1");
-        Assert.Equal(10000, Funds);
+        Assert.Equal(20000, Funds);
         Assert.Equal("Bought", Text("carPriceText"));
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentCar"));
-        Run("click BackCar", "click BackCar", "frames 1");
+        Run("click NextCar", "frames 1");
         Assert.True(Find("Car3").activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentCar"));
+        Run("click BuyCar", "frames 1");
+        Assert.Equal(1, Funds);
+        Host.Start();
+        Assert.Equal("Bought", Text("carPriceText"));
         Race();
-        Assert.Equal("PlayerCar2(Clone)", GameObject.FindGameObjectWithTag("Player").name);
+        Assert.Equal("PlayerCar3(Clone)", GameObject.FindGameObjectWithTag("Player").name);
     }
 
     [Fact]
