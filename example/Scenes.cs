@@ -182,9 +182,9 @@ public static class Scenes
         return go;
     }
 
-    static GameObject Enemy(string name, Transform holder, GameObject[] coins, GameObject explosion, GameObject horn, Texture2D bar)
+    static GameObject Enemy(string name, Transform holder, GameObject[] coins, GameObject explosion, GameObject horn, Texture2D bar, float radius = 1)
     {
-        var go = Prefab(name, holder, "EnemyCar", 1);
+        var go = Prefab(name, holder, "EnemyCar", radius);
         var enemy = go.AddComponent<EnemyCar>();
         enemy.Coins = coins;
         enemy.DetonatorPrefab = explosion;
@@ -247,7 +247,7 @@ public static class Scenes
         timer.AddComponent<MeshRenderer>().material.color = Color.red;
         timer.AddComponent<AudioSource>();
 
-        var bar = new Texture2D(100, 5);
+        var bar = new Texture2D();
         var car = Enemy("EnemyCar", holder, coins, explosion, horn, bar);
         var turret = Enemy("TurretCar", holder, coins, explosion, horn, bar);
         Turret(turret.GetComponent<EnemyCar>(), enemyRoket);
@@ -257,15 +257,12 @@ public static class Scenes
         policeCar.policeLighter = true;
         policeCar.policeLight = Make("policeLight", police.transform).AddComponent<Light>();
         policeCar.policeLight.gameObject.AddComponent<AudioSource>();
-        var plane = Prefab("EnemyPlane", holder, "EnemyCar", 1);
-        var planeEnemy = plane.AddComponent<EnemyCar>();
+        // The plane flies high above the road: nothing down there reaches it.
+        var plane = Enemy("EnemyPlane", holder, coins, explosion, horn, bar, 0);
+        var planeEnemy = plane.GetComponent<EnemyCar>();
         planeEnemy.enemyMode = EnemyMode.Plane;
         planeEnemy.speed = -20;
-        planeEnemy.shooter = new EnemyCar.ShooterClass();
-        planeEnemy.Coins = coins;
-        planeEnemy.DetonatorPrefab = explosion;
-        planeEnemy.GUIBar = bar;
-        planeEnemy.playerName = "EnemyPlane";
+        planeEnemy.rotateDisable = true;
         Turret(planeEnemy, planeRoket);
 
         var tile = Prefab("RoadTile", holder);

@@ -253,6 +253,39 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void EnemyDamageDependsOnTheShotType()
+    {
+        Race();
+        var enemy = Drop("EnemyCar", 15).GetComponent<EnemyCar>();
+        enemy.rotateDisable = true;
+        foreach (var (shot, least, most) in new[] { ("Bullet1", 41f, 45f), ("Bullet3", 61f, 65f), ("Roket2", 101f, 110f) })
+        {
+            enemy.health = 1000;
+            var copy = UnityEngine.Object.Instantiate(Find(shot), enemy.transform.position, Quaternion.identity);
+            Run("frames 1");
+            Assert.InRange(1000 - enemy.health, least, most);
+            Run("frames 1");
+            Assert.False(copy);
+        }
+    }
+
+    [Fact]
+    public void ThePlaneFollowsThePlayerAndFliesOn()
+    {
+        Race();
+        Run("frames 100");
+        var plane = UnityEngine.Object.Instantiate(Find("EnemyPlane"), Car.transform.position + new Vector3(5, 7, -15), Quaternion.Euler(-90, 180, 0));
+        float z = plane.transform.position.z;
+        bool fired = false;
+        for (int i = 0; i < 60; i++) fired |= Run("frames 1") != null && Count("PlaneRoket(Clone)") > 0;
+        Assert.True(plane.transform.position.z > z + 20);
+        Assert.InRange(plane.transform.position.x, Car.transform.position.x - 2, Car.transform.position.x + 2);
+        Assert.True(fired);
+        Run("frames 200");
+        Assert.False(plane);
+    }
+
+    [Fact]
     public void PauseAndResume()
     {
         Race();

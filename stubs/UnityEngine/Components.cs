@@ -155,11 +155,7 @@ namespace UnityEngine
         public string text;
     }
 
-    public class Texture2D : Object
-    {
-        public int width, height;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Object { }
 
     public class Sprite : Object { }
 }
