@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -66,7 +67,7 @@ public static class Host
     {
         foreach (var behaviour in Engine.Behaviours())
         {
-            var m = behaviour.GetType().GetMethod(method);
+            var m = behaviour.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             if (m == null) continue;
             var parameters = m.GetParameters();
             var values = parameters.Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : p.DefaultValue).ToArray();
@@ -103,7 +104,7 @@ public static class Host
             var other = name == "JoystickMode" ? "PadMode" : name == "PadMode" ? "JoystickMode" : null;
             if (toggle.isOn && other != null) Find(other).GetComponent<Toggle>().isOn = false;
         }
-        else go.GetComponent<Slider>().value = Number(value);
+        else (go.GetComponent<Slider>() ?? throw new ArgumentException(name)).value = Number(value);
         if (wired.TryGetValue(name, out var method)) Click(method, toggle != null ? new[] { name } : new string[0]);
     }
 

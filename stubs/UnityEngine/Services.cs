@@ -11,8 +11,9 @@ namespace UnityEngine
     {
         internal static bool inFixed;
         public static float timeScale = 1;
+        internal static double now;
         /// <summary>Scaled seconds since the start.</summary>
-        public static float time;
+        public static float time => (float)now;
         public static float deltaTime => inFixed ? 0.02f : 0.02f * timeScale;
     }
 
