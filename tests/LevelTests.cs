@@ -118,7 +118,7 @@ public class LevelTests : GameTest
         Run("click SpeederClick", "click BulletShootClick true", "frames 50");
         Assert.Equal("40", Text("speederText"));
         Assert.InRange(300 - int.Parse(Text("bulletsText")), 10, 13);
-        Assert.Equal("green", Run("show").Contains("speederButton: green") ? "green" : "gray");
+        Assert.Contains("speederButton: green", Run("show"));
         Run("frames 500");
         Assert.False(Game.SpeederActive);
         Assert.Contains("speederButton: gray", Run("show"));
@@ -224,10 +224,10 @@ public class LevelTests : GameTest
     public void EnemiesAimHonkAndDieWithDrops()
     {
         Race();
-        var turret = Drop("TurretCar", 20);
+        Drop("TurretCar", 20);
         var police = Drop("PoliceCar", 20);
         police.transform.position += new Vector3(4, 0, 0);
-        string printed = Run("frames 100");
+        Run("frames 100");
         Assert.True(Count("EnemyRoket(Clone)") > 0);
         Assert.Contains("GUI label TurretCar", Run("show"));
         Assert.NotEqual(Color.white, police.GetComponent<EnemyCar>().policeLight.color);
@@ -277,7 +277,11 @@ public class LevelTests : GameTest
         var plane = UnityEngine.Object.Instantiate(Find("EnemyPlane"), Car.transform.position + new Vector3(5, 7, -15), Quaternion.Euler(-90, 180, 0));
         float z = plane.transform.position.z;
         bool fired = false;
-        for (int i = 0; i < 60; i++) fired |= Run("frames 1") != null && Count("PlaneRoket(Clone)") > 0;
+        for (int i = 0; i < 60; i++)
+        {
+            Run("frames 1");
+            fired |= Count("PlaneRoket(Clone)") > 0;
+        }
         Assert.True(plane.transform.position.z > z + 20);
         Assert.InRange(plane.transform.position.x, Car.transform.position.x - 2, Car.transform.position.x + 2);
         Assert.True(fired);
