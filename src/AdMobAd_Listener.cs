@@ -39,6 +39,7 @@ public class AdMobAd_Listener : MonoBehaviour
         // Every scene after index 0 gets a smart banner at the top, and scene 0 removes it.
         if (level > 0)
         {
+            B2Destrouy();
             SmartTOP();
         }
 

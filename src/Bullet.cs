@@ -37,6 +37,7 @@ public class Bullet : MonoBehaviour
         if (transform.position.z > Camera.main.transform.position.z+70)
         {
             GameObject particle = Instantiate(hitPrefab, transform.position, Quaternion.identity) as GameObject;
+            Destroy(particle, 0.5f);
             Destroy(gameObject);
         }
      }

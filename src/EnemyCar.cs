@@ -245,14 +245,16 @@ public class EnemyCar : MonoBehaviour {
 						}
 					}
 
+					// A car on the left turns the heading 20 degrees to the right of straight (Y 180),
+					// one on the right 20 degrees to the left.
 					if(Way == 1)
 					{
-						transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.Euler(-90, -360, 0), 1f);
+						transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.Euler(-90, -160, 0), 1f);
 					}
 
 					if(Way == 2)
 					{
-						transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.Euler(-90, 360, 0), 1f);
+						transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.Euler(-90, 160, 0), 1f);
 					}
 				}
 			}else

@@ -958,7 +958,7 @@ public class MainMenu : MonoBehaviour {
 		#region QualitySettings
 		// GetInt returns 0 for a missing key, so 0 is treated as the first launch.
 		if(PlayerPrefs.GetInt("QualitySettings") == 0){
-			PlayerPrefs.SetInt("QualitySettings", 2);
+			PlayerPrefs.SetInt("QualitySettings", 3);
 			QualitySettings.SetQualityLevel(2, true);
 		}else{
 			QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("QualitySettings") -1, true);

@@ -117,11 +117,10 @@ public class RoadMaker : MonoBehaviour {
 					PlaneInsTimer = 120;
 				}
 				objCar.transform.parent = transform;
-				CarInsTimer = Mathf.Clamp(CarInsTimer, 1.2f, 2.0f);
-				// The delay shrinks with level, e.g. level 5 gives 1.5 - 0.2 = 1.3. From level 38
-				// it falls below zero, MoveTowards brings it back to zero, and cars spawn almost
-				// every frame.
+				// The delay shrinks with level, e.g. level 5 gives 1.5 - 0.2 = 1.3, and stays at 1.2
+				// from level 8 on.
 				CarInsTimer = 1.5f - (currentLevel/25f);
+				CarInsTimer = Mathf.Clamp(CarInsTimer, 1.2f, 2.0f);
 			}else
 			{
 				CarInsTimer = Mathf.MoveTowards(CarInsTimer, 0f, Time.deltaTime * gameMenuScript.speed);

@@ -11,6 +11,10 @@ public class LevelTests : GameTest
     {
         string printed = Run("click currentLevel 0", "click Race", "frames 80");
         Assert.Contains("SMART_BANNER at UpperCenter", printed);
+        string banner = printed.Split(" SMART_BANNER")[0].Split(' ').Last();
+        printed = Run("click RestartLevel", "frames 80");
+        Assert.Contains("[ad] banner " + banner + " removed", printed);
+        Assert.Contains("SMART_BANNER at UpperCenter", printed);
         printed = Run("click MenuLevel", "frames 80");
         Assert.Contains("[ad] interstitial shown", printed);
         Assert.Contains("removed", printed);
@@ -218,6 +222,25 @@ public class LevelTests : GameTest
         }
         Assert.Equal("LEVEL 4", Text("currentLevelText"));
         Assert.True(plane);
+
+        // At high levels the delay between enemy cars stays at its floor of 1.2 road units.
+        var maker = Find("RoadMaker").GetComponent<RoadMaker>();
+        while (Game.playerCurrentLevel < 20)
+        {
+            maker.gameTime = 31;
+            Car.health = 100;
+            Run("frames 1");
+        }
+        System.Func<GameObject, bool> enemyCar = g => g.name.EndsWith("Car(Clone)");
+        var cars = Engine.Objects.Where(enemyCar).ToHashSet();
+        int before = cars.Count;
+        for (int i = 0; i < 240; i++)
+        {
+            Car.health = 100;
+            Run("frames 1");
+            cars.UnionWith(Engine.Objects.Where(enemyCar));
+        }
+        Assert.True(cars.Count - before <= 240 * 0.02f * Game.speed / 1.2f + 1);
     }
 
     [Fact]
@@ -238,6 +261,21 @@ public class LevelTests : GameTest
         var horn = Find("Horn(Clone)");
         Run("frames 150");
         Assert.False(horn);
+
+        // A car blocked ahead swerves away from the blocking car, even while it heads a little toward it.
+        foreach (var (side, heading) in new[] { (-3f, 178f), (3f, 182f) })
+        {
+            var swerving = Drop("EnemyCar", 20);
+            var blocker = Drop("EnemyCar", 16);
+            blocker.GetComponent<EnemyCar>().rotateDisable = true;
+            blocker.transform.rotation = Quaternion.Euler(-90, 180, 0);
+            blocker.transform.position += new Vector3(side * 0.8f, 0, 0);
+            swerving.transform.position += new Vector3(side, 0, 0);
+            swerving.transform.rotation = Quaternion.Euler(-90, heading, 0);
+            float x = swerving.transform.position.x;
+            Run("frames 20");
+            Assert.True((swerving.transform.position.x - x) * side > 0);
+        }
 
         Game.playerEnemysKill = 0;
         var target = Drop("EnemyCar", 15);
