@@ -20,7 +20,7 @@ public class Bullet : MonoBehaviour
     {
         if (collision.gameObject.CompareTag(hitTag))
         {
-            GameObject hit = Instantiate(hitPrefab, transform.position, Quaternion.identity) as GameObject;
+            GameObject hit = Instantiate(hitPrefab, transform.position, Quaternion.identity);
             Destroy(hit, 0.5f);
             Destroy(gameObject);
         }
@@ -36,7 +36,7 @@ public class Bullet : MonoBehaviour
         // A bullet more than 70 units ahead of the camera spawns its hit effect and is removed.
         if (transform.position.z > Camera.main.transform.position.z+70)
         {
-            GameObject particle = Instantiate(hitPrefab, transform.position, Quaternion.identity) as GameObject;
+            GameObject particle = Instantiate(hitPrefab, transform.position, Quaternion.identity);
             Destroy(particle, 0.5f);
             Destroy(gameObject);
         }

@@ -378,8 +378,8 @@ public class CarControl : MonoBehaviour {
                 // 1, 0, 1, …
                 currentShooter++;
                 currentShooter = (int)Mathf.Repeat(currentShooter, bulletShooters.Length);
-                GameObject bullet = Instantiate(bulletPrefab[CurrentGunNumber], bulletShooters[currentShooter].position, Quaternion.identity) as GameObject;
-                GameObject particle = Instantiate(bulletHolePrefab, bulletShooters[currentShooter].position, Quaternion.Euler(90,0,0)) as GameObject;
+                GameObject bullet = Instantiate(bulletPrefab[CurrentGunNumber], bulletShooters[currentShooter].position, Quaternion.identity);
+                GameObject particle = Instantiate(bulletHolePrefab, bulletShooters[currentShooter].position, Quaternion.Euler(90,0,0));
                 // The casing is kicked up 500 and sideways by a random −500 to 499, then removed
                 // after one second.
                 particle.GetComponent<Rigidbody>().AddForce(Random.Range(-500,500),500, 0);
@@ -411,7 +411,7 @@ public class CarControl : MonoBehaviour {
                 if (CurrentRocketNumber==1 || CurrentRocketNumber == 2)
                 {
                     // Rocket 1 uses prefab 0 and rocket 2 uses prefab 1.
-                    GameObject rocket = Instantiate(roketPrefab[Mathf.Clamp(CurrentRocketNumber - 1, 0, 3)], roketShooter.position, Quaternion.identity) as GameObject;
+                    GameObject rocket = Instantiate(roketPrefab[Mathf.Clamp(CurrentRocketNumber - 1, 0, 3)], roketShooter.position, Quaternion.identity);
                     RoketsAmount--;
                 }
 
@@ -419,10 +419,10 @@ public class CarControl : MonoBehaviour {
                 // of ammo.
                 if (CurrentRocketNumber == 3)
                 {
-                    GameObject rocket = Instantiate(roketPrefab[0], roketShooter.position + Vector3.right, Quaternion.identity) as GameObject;
-                    GameObject rocket2 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.right / 5, Quaternion.identity) as GameObject;
-                    GameObject rocket3 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.left / 5, Quaternion.identity) as GameObject;
-                    GameObject rocket4 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.left, Quaternion.identity) as GameObject;
+                    GameObject rocket = Instantiate(roketPrefab[0], roketShooter.position + Vector3.right, Quaternion.identity);
+                    GameObject rocket2 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.right / 5, Quaternion.identity);
+                    GameObject rocket3 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.left / 5, Quaternion.identity);
+                    GameObject rocket4 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.left, Quaternion.identity);
                     RoketsAmount -= 4;
                 }
 

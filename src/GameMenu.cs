@@ -135,7 +135,7 @@ public class GameMenu : MonoBehaviour
                 break;
         }
         // CurrentCar must index into PlayerCars. When unset it is 0, which gives the first car.
-        GameObject player = Instantiate(PlayerCars[PlayerPrefs.GetInt("CurrentCar")], new Vector3(0, -9.5f, 0), Quaternion.identity) as GameObject;
+        GameObject player = Instantiate(PlayerCars[PlayerPrefs.GetInt("CurrentCar")], new Vector3(0, -9.5f, 0), Quaternion.identity);
         car = player.transform;
         player.transform.parent = root;
         // An unset shield reads as 0 and hides the shield group. Values above 3 leave the group as

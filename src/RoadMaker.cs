@@ -49,18 +49,18 @@ public class RoadMaker : MonoBehaviour {
 		{
 			// RightParts
 			int i = Random.Range(0, RightParts.Length);
-			GameObject objR = (GameObject)(Instantiate(RightParts[i].Part, new Vector3(Random.Range(RightParts[i].Range.x,RightParts[i].Range.y), 
-                                                                                       0f, mainCamera.position.z + Random.Range(50f,60f)), Quaternion.identity));
+			GameObject objR = Instantiate(RightParts[i].Part, new Vector3(Random.Range(RightParts[i].Range.x,RightParts[i].Range.y), 
+                                                                                       0f, mainCamera.position.z + Random.Range(50f,60f)), Quaternion.identity);
 
 			// LeftParts
 			int j = Random.Range(0, LeftParts.Length);
-			GameObject objL = (GameObject)(Instantiate(LeftParts[j].Part, new Vector3(Random.Range(LeftParts[j].Range.x,LeftParts[j].Range.y), 
-                                                                                      0f, mainCamera.position.z + Random.Range(50f,60f)), Quaternion.identity));
+			GameObject objL = Instantiate(LeftParts[j].Part, new Vector3(Random.Range(LeftParts[j].Range.x,LeftParts[j].Range.y), 
+                                                                                      0f, mainCamera.position.z + Random.Range(50f,60f)), Quaternion.identity);
 
             // Timer
             if (TimePrefabInsTimer > 12)
             {
-                GameObject objTimer = (GameObject)Instantiate(timerPrefab,
+                GameObject objTimer = Instantiate(timerPrefab,
                         new Vector3(Random.Range(-5f, 5f), 0f, mainCamera.position.z + 50f), Quaternion.Euler(0, -180, 0));
                 objTimer.transform.parent = transform;
                 TimePrefabInsTimer = 0;
@@ -70,8 +70,8 @@ public class RoadMaker : MonoBehaviour {
 			if(gameTime > 30)
 			{
 				currentLevel++;
-				GameObject objLevel = (GameObject)(Instantiate(levelObject, 
-                                                               new Vector3(0f, 0f, mainCamera.position.z + 50), Quaternion.identity));
+				GameObject objLevel = Instantiate(levelObject, 
+                                                               new Vector3(0f, 0f, mainCamera.position.z + 50), Quaternion.identity);
 				objLevel.transform.parent = transform;
 				objLevel.GetComponent<Level>().TextMesh3D.text = "LEVEL " + currentLevel.ToString();
 				gameMenuScript.speed += 0.25f;
@@ -92,7 +92,7 @@ public class RoadMaker : MonoBehaviour {
 		if(mainCamera.position.z > currentRoadPart.position.z - 39.6f)
 		{
 			// Instantiate Road
-			GameObject obj = (GameObject)(Instantiate(roadPart, currentRoadPart.position, Quaternion.identity));
+			GameObject obj = Instantiate(roadPart, currentRoadPart.position, Quaternion.identity);
 			obj.transform.position = currentRoadPart.position + new Vector3(0,0,13.2f);
 			obj.transform.parent = transform;
 			currentRoadPart = obj.transform;
@@ -104,16 +104,16 @@ public class RoadMaker : MonoBehaviour {
 			{
 				// The level caps the car pool: level 1 picks only enemyCars[0], and level n picks
 				// from the first n.
-				GameObject objCar = (GameObject)(Instantiate(enemyCars[Random.Range(0, Mathf.Clamp(currentLevel, 0, enemyCars.Length))], 
+				GameObject objCar = Instantiate(enemyCars[Random.Range(0, Mathf.Clamp(currentLevel, 0, enemyCars.Length))], 
 				                                             new Vector3(Random.Range(-5.0f, 5.0f), 0f, mainCamera.position.z + 45), 
-				                                             Quaternion.identity));
+				                                             Quaternion.identity);
 				// Planes come only after the level passes the number of car types, at most one per
 				// 120 timer units.
 				if(PlaneInsTimer == 0f && currentLevel > enemyCars.Length)
 				{
-					GameObject objPlane = (GameObject)(Instantiate(enemyPlane, new Vector3(Random.Range(-5.0f, 5.0f), 
+					GameObject objPlane = Instantiate(enemyPlane, new Vector3(Random.Range(-5.0f, 5.0f), 
 					                                                                       7f, mainCamera.position.z - 10f), 
-					                                               Quaternion.Euler(-90, 180, 0)));
+					                                               Quaternion.Euler(-90, 180, 0));
 					PlaneInsTimer = 120;
 				}
 				objCar.transform.parent = transform;

@@ -16,7 +16,7 @@ public class Roket : MonoBehaviour {
     {
 		if (collision.gameObject.CompareTag(hitTag))
         {
-            GameObject hit = Instantiate(hitPrefab, transform.position, Quaternion.identity) as GameObject;
+            GameObject hit = Instantiate(hitPrefab, transform.position, Quaternion.identity);
             Camera.main.GetComponent<CameraShake>().Shake();
             Destroy(hit,1);
             Destroy(gameObject);

@@ -17,7 +17,7 @@ public class TankerMaker : MonoBehaviour
         if (timer > timeInstantiate)
         {
             GameObject Tanker;
-            Tanker = Instantiate(TankPrefab, transform.position, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360))) as GameObject;
+            Tanker = Instantiate(TankPrefab, transform.position, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
             //Register the force and torque that blast the tanker.
             Tanker.GetComponent<Rigidbody>().AddForce(0, 100, 150);
             Tanker.GetComponent<Rigidbody>().AddTorque(100, 100, 100);
