@@ -12,14 +12,13 @@ public class CameraAround : MonoBehaviour
 
         if (Input.touchCount == 1)
         { // Se voc tiver 1 dedo na tela.
-            Touch toush = Input.GetTouch(0); // Isto  o primeiro dedo.
             Touch touch = Input.GetTouch(0); // Verificando se  o primeiro dedo.
 
             if (touch.phase == TouchPhase.Moved)
             {
                 // The drag delta is clamped to ±2 before scaling, so with speed 5 the target step
                 // is at most 10 degrees per frame, and x eases toward it.
-                x = Mathf.Lerp(x, Mathf.Clamp(toush.deltaPosition.x, -2, 2) * speed, Time.deltaTime * 5);
+                x = Mathf.Lerp(x, Mathf.Clamp(touch.deltaPosition.x, -2, 2) * speed, Time.deltaTime * 5);
 
                 // Faz as coisas quando voc apenas est empurrando pela tela.
                 Camera.main.fieldOfView = Mathf.Clamp(Camera.main.fieldOfView, 50, 60);

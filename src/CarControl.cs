@@ -98,9 +98,8 @@ public class CarControl : MonoBehaviour {
             Instantiate(getCoinSound, transform.position, Quaternion.identity);
             GameMenuScript.scoreText.GetComponent<Animator>().Play(0);
             GameScore += 10;
-            Coin coinScript = other.GetComponent<Coin>();
             // Coins are flagged rather than destroyed; Coin handles its own removal.
-            coinScript.Hit = true;
+            other.GetComponent<Coin>().Hit = true;
         }
 
         if (other.CompareTag("CoinBig"))
@@ -108,8 +107,7 @@ public class CarControl : MonoBehaviour {
             Instantiate(getCoinSound, transform.position, Quaternion.identity);
             GameMenuScript.scoreText.GetComponent<Animator>().Play(0);
             GameScore += 25;
-            Coin coinScriptBig = other.GetComponent<Coin>();
-            coinScriptBig.Hit = true;
+            other.GetComponent<Coin>().Hit = true;
         }
 
         // Only a red timer counts. Turning it green stops the same pickup from adding time twice.
@@ -378,7 +376,7 @@ public class CarControl : MonoBehaviour {
                 // 1, 0, 1, …
                 currentShooter++;
                 currentShooter = (int)Mathf.Repeat(currentShooter, bulletShooters.Length);
-                GameObject bullet = Instantiate(bulletPrefab[CurrentGunNumber], bulletShooters[currentShooter].position, Quaternion.identity);
+                Instantiate(bulletPrefab[CurrentGunNumber], bulletShooters[currentShooter].position, Quaternion.identity);
                 GameObject particle = Instantiate(bulletHolePrefab, bulletShooters[currentShooter].position, Quaternion.Euler(90,0,0));
                 // The casing is kicked up 500 and sideways by a random −500 to 499, then removed
                 // after one second.
@@ -411,7 +409,7 @@ public class CarControl : MonoBehaviour {
                 if (CurrentRocketNumber==1 || CurrentRocketNumber == 2)
                 {
                     // Rocket 1 uses prefab 0 and rocket 2 uses prefab 1.
-                    GameObject rocket = Instantiate(roketPrefab[Mathf.Clamp(CurrentRocketNumber - 1, 0, 3)], roketShooter.position, Quaternion.identity);
+                    Instantiate(roketPrefab[Mathf.Clamp(CurrentRocketNumber - 1, 0, 3)], roketShooter.position, Quaternion.identity);
                     RoketsAmount--;
                 }
 
@@ -419,10 +417,10 @@ public class CarControl : MonoBehaviour {
                 // of ammo.
                 if (CurrentRocketNumber == 3)
                 {
-                    GameObject rocket = Instantiate(roketPrefab[0], roketShooter.position + Vector3.right, Quaternion.identity);
-                    GameObject rocket2 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.right / 5, Quaternion.identity);
-                    GameObject rocket3 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.left / 5, Quaternion.identity);
-                    GameObject rocket4 = Instantiate(roketPrefab[0], roketShooter.position + Vector3.left, Quaternion.identity);
+                    Instantiate(roketPrefab[0], roketShooter.position + Vector3.right, Quaternion.identity);
+                    Instantiate(roketPrefab[0], roketShooter.position + Vector3.right / 5, Quaternion.identity);
+                    Instantiate(roketPrefab[0], roketShooter.position + Vector3.left / 5, Quaternion.identity);
+                    Instantiate(roketPrefab[0], roketShooter.position + Vector3.left, Quaternion.identity);
                     RoketsAmount -= 4;
                 }
 

@@ -10,7 +10,6 @@ public class FormatSecondsScript : MonoBehaviour
         int day = (int)(elapsed * 100.0f);
         int minutes = day / 6000;
         int seconds = (day % 6000) / 100;
-        int hundredths = day % 100;
-        return string.Format("{0:00}:{1:00}", minutes, seconds, hundredths);
+        return string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 }

@@ -593,8 +593,7 @@ public class MainMenu : MonoBehaviour {
 		}
 	}
 	public void ShareOnFacebook(){
-		string share = GameLinkFacebook;
-		Application.OpenURL(share);
+		Application.OpenURL(GameLinkFacebook);
 	}
 	public void SettingActive(bool activePanel){
 			GamePanels.Settings.gameObject.SetActive(activePanel);

@@ -111,7 +111,7 @@ public class RoadMaker : MonoBehaviour {
 				// 120 timer units.
 				if(PlaneInsTimer == 0f && currentLevel > enemyCars.Length)
 				{
-					GameObject objPlane = Instantiate(enemyPlane, new Vector3(Random.Range(-5.0f, 5.0f), 
+					Instantiate(enemyPlane, new Vector3(Random.Range(-5.0f, 5.0f), 
 					                                                                       7f, mainCamera.position.z - 10f), 
 					                                               Quaternion.Euler(-90, 180, 0));
 					PlaneInsTimer = 120;
