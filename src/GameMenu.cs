@@ -165,10 +165,10 @@ public class GameMenu : MonoBehaviour
             RocketButton.SetActive(false);
         }
         // Preferences store 0 for on and 1 for off, so unset keys mean sound and music are on.
-        audioToggle.isOn = PlayerPrefs.GetInt("AudioActive") == 0 ? true : false;
+        audioToggle.isOn = PlayerPrefs.GetInt("AudioActive") == 0;
         AudioListener.volume = PlayerPrefs.GetInt("AudioActive") == 0 ? 1 : 0;
-        musicToggle.isOn = PlayerPrefs.GetInt("MusicActive") == 0 ? true : false;
-        Music.mute = PlayerPrefs.GetInt("MusicActive") == 0 ? false : true;
+        musicToggle.isOn = PlayerPrefs.GetInt("MusicActive") == 0;
+        Music.mute = PlayerPrefs.GetInt("MusicActive") != 0;
         playerBestLevel = PlayerPrefs.GetInt("GameBestLevel");
         //Get players total funds from the store database
         if (SIS.DBManager.GetInstance() != null)
