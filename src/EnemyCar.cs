@@ -230,13 +230,13 @@ public class EnemyCar : MonoBehaviour {
 
 				if(hit.transform.CompareTag("EnemyCar"))
 				{
-					Vector3 back = hiter.TransformDirection(Vector3.left);
+					Vector3 left = hiter.TransformDirection(Vector3.left);
 					Vector3 carDir = hit.transform.position - transform.position;
 					// The swerve side is chosen once per blocking car and kept until the ray
 					// clears, so the car does not flip between left and right.
 					if(Way == 0)
 					{
-						if(Vector3.Dot(back, carDir) > 0)
+						if(Vector3.Dot(left, carDir) > 0)
 						{
 							Way = 1;
 						}else

@@ -130,11 +130,11 @@ public class RoadMaker : MonoBehaviour {
 		
 		// Destroying children inside this loop works because Destroy takes effect at the end of
 		// the frame.
-		foreach(Transform T in transform)
+		foreach(Transform child in transform)
 		{
-			if(mainCamera.position.z > T.transform.position.z + 25)
+			if(mainCamera.position.z > child.position.z + 25)
 			{
-				Destroy(T.gameObject);
+				Destroy(child.gameObject);
 			}
 		}
 	}

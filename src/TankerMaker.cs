@@ -16,12 +16,11 @@ public class TankerMaker : MonoBehaviour
         timer += Time.deltaTime;
         if (timer > timeInstantiate)
         {
-            GameObject Tanker;
-            Tanker = Instantiate(TankPrefab, transform.position, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
+            GameObject tanker = Instantiate(TankPrefab, transform.position, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
             //Register the force and torque that blast the tanker.
-            Tanker.GetComponent<Rigidbody>().AddForce(0, 100, 150);
-            Tanker.GetComponent<Rigidbody>().AddTorque(100, 100, 100);
-            Destroy(Tanker, 5f);
+            tanker.GetComponent<Rigidbody>().AddForce(0, 100, 150);
+            tanker.GetComponent<Rigidbody>().AddTorque(100, 100, 100);
+            Destroy(tanker, 5f);
             timer = 0;
         }
     }
